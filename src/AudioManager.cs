@@ -1,0 +1,115 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(AudioSource))]
+
+public class AudioManager : MonoBehaviour {
+
+    private static AudioManager _audioManager;
+    AudioSource RightClickAudio, WrongClickAudio,GameOverSource, BtnClickSource;
+    AudioClip rightClickClip, wrongClickClip, gameOverClip, btnClickClip;
+    public Sprite soundON,soundOFF;
+    public Button soundBtn;
+
+    /// <summary>
+    /// When the field is null, a new GameObject carrying this component is created; the field
+    /// itself is assigned only through the setter.
+    /// </summary>
+    public static AudioManager _AudioManager
+    {
+        get
+        {
+            if (_audioManager == null)
+            {
+                GameObject obj = new GameObject("AudioManager");
+                obj.AddComponent<AudioManager>();
+            }
+            return AudioManager._audioManager;
+        }
+        set
+        {
+            AudioManager._audioManager = value;
+        }
+    }
+
+    void Awake()
+    {
+        // A missing key defaults to 1, so sound starts on; values other than 0 or 1 leave volume
+        // and sprite unchanged.
+        switch (PlayerPrefs.GetInt("IsSoundOn", 1))
+        {
+            case 0:
+                AudioListener.volume = 0;
+                soundBtn.GetComponent<Image>().sprite = soundOFF;
+                break;
+            case 1:
+                AudioListener.volume = 1;
+                soundBtn.GetComponent<Image>().sprite = soundON;
+                break;
+        }
+    }
+
+    void Start()
+    {
+
+    }
+
+    public void TurnSoundOnOff()
+    {
+        // Muting goes through AudioListener.volume, so it also silences the AudioSources added per
+        // sound call.
+        switch (PlayerPrefs.GetInt("IsSoundOn"))
+        {
+            case 0:
+                PlayerPrefs.SetInt("IsSoundOn", 1);
+                AudioListener.volume = 1;
+                soundBtn.GetComponent<Image>().sprite = soundON;
+                break;
+            case 1:
+                PlayerPrefs.SetInt("IsSoundOn", 0);
+                AudioListener.volume = 0;
+                soundBtn.GetComponent<Image>().sprite = soundOFF;
+                break;
+        }
+    }
+
+    public void RightClickSound()
+    {
+        // Each call adds another AudioSource to this GameObject; the clip must sit under a
+        // Resources/Audio folder, or Load gives null.
+        RightClickAudio = gameObject.AddComponent<AudioSource>();
+        rightClickClip = Resources.Load("Audio/Beep8") as AudioClip;
+        RightClickAudio.clip = rightClickClip;
+        RightClickAudio.PlayOneShot(rightClickClip);
+    }
+
+    public void WrongClickSound()
+    {
+        WrongClickAudio = gameObject.AddComponent<AudioSource>();
+        wrongClickClip = Resources.Load("Audio/Shut_Down2") as AudioClip;
+        WrongClickAudio.clip = wrongClickClip;
+        WrongClickAudio.PlayOneShot(wrongClickClip);
+    }
+
+    public void GameOverSound()
+    {
+        GameOverSource = gameObject.AddComponent<AudioSource>();
+        gameOverClip = Resources.Load("Audio/Sparkle-sound-effect") as AudioClip;
+        GameOverSource.clip = gameOverClip;
+        GameOverSource.PlayOneShot(gameOverClip);
+    }
+
+    public void BtnClick()
+    {
+        BtnClickSource = gameObject.AddComponent<AudioSource>();
+        btnClickClip = Resources.Load("Audio/ButtonClick") as AudioClip;
+        BtnClickSource.clip = btnClickClip;
+        BtnClickSource.PlayOneShot(btnClickClip);
+    }
+
+    // Update is called once per frame
+    void Update ()
+    {
+	
+	}
+}
