@@ -58,7 +58,7 @@ public class AudioManager : MonoBehaviour {
     {
         // Muting goes through AudioListener.volume, so it also silences the AudioSources added per
         // sound call.
-        switch (PlayerPrefs.GetInt("IsSoundOn"))
+        switch (PlayerPrefs.GetInt("IsSoundOn", 1))
         {
             case 0:
                 PlayerPrefs.SetInt("IsSoundOn", 1);
