@@ -14,7 +14,7 @@ public class AroundTests : GameTest
 
         Assert.Contains("ad: interstitial shown", printed);
         Assert.Contains("ad: banner destroyed", printed);
-        Assert.Contains("scene 0 loaded", printed);
+        Assert.Contains("scene 0 loaded\nad: banner loaded at the Top\nad: interstitial loaded", printed);
         Assert.Equal(new[] { "Main Camera", "GameController", "StartCanvas" }, Shown());
         Assert.Equal("Level1", GameController.mainLevel);
         Assert.Equal(2, GameController.levelNo);
