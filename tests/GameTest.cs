@@ -44,6 +44,9 @@ public abstract class GameTest
         return Find(cell).transform.GetChild(0).GetComponent<SpriteRenderer>().sprite?.name;
     }
 
+    /// <summary>The name of the reference picture shown beside the board.</summary>
+    protected static string Picture() { return Find("Picture").GetComponent<SpriteRenderer>().sprite.name; }
+
     protected static int Code(string cell) { return Find(cell).GetComponent<Cell>().selectedClrCode; }
 
     /// <summary>Paints the coloured cells of the shipped Level1 patterns and waits out the finish.</summary>

@@ -66,11 +66,11 @@ public class PlayTests : GameTest
         Run("wait 0.5");
         Assert.Null(Find("Particles(Clone)"));
         Assert.Equal(1, PlayerPrefs.GetInt("Level1_1"));
-        Assert.Equal("1", Find("Picture").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("1", Picture());
 
         Run("wait 1");
         Assert.Equal(2, GameController.levelNo);
-        Assert.Equal("2", Find("Picture").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("2", Picture());
         Assert.Contains("sound Beep8", Run("tap Blue", "tap Cell 84"));
     }
 
@@ -81,7 +81,7 @@ public class PlayTests : GameTest
         Finish(1);
         Assert.DoesNotContain("interstitial shown", Finish(2));
         Assert.Equal(1, GameController.levelNo);
-        Assert.Equal("1", Find("Picture").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("1", Picture());
 
         Assert.Contains("ad: interstitial shown", Finish(1));
         Assert.Equal(1, GameController.adPlayCount);

@@ -22,7 +22,7 @@ public class StartTests : GameTest
 
         Assert.Contains("ad: banner hidden", printed);
         Assert.Equal(new[] { "Main Camera", "GameController", "PlayingCanvas", "PlayingScreen" }, Shown());
-        Assert.Equal("1", Find("Picture").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("1", Picture());
         Assert.All(Enumerable.Range(0, 169).Select(i => Find("Cell " + i)), cell =>
         {
             Assert.Equal("Cell", cell.tag);
