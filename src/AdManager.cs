@@ -95,6 +95,7 @@ public class AdManager : MonoBehaviour
     //called if the add is closed
     public void HandleOnAdClosed(object sender, EventArgs args)
     {
+        this.interstitial.Destroy();
         RequestInterstitial();
     }
 

@@ -12,8 +12,8 @@ public class AudioManager : MonoBehaviour {
     public Button soundBtn;
 
     /// <summary>
-    /// When the field is null, a new GameObject carrying this component is created; the field
-    /// itself is assigned only through the setter.
+    /// When the field is null, a new GameObject carrying this component is created and kept in
+    /// the field, so later calls return the same one.
     /// </summary>
     public static AudioManager _AudioManager
     {
@@ -22,7 +22,7 @@ public class AudioManager : MonoBehaviour {
             if (_audioManager == null)
             {
                 GameObject obj = new GameObject("AudioManager");
-                obj.AddComponent<AudioManager>();
+                _audioManager = obj.AddComponent<AudioManager>();
             }
             return AudioManager._audioManager;
         }
@@ -35,16 +35,16 @@ public class AudioManager : MonoBehaviour {
     void Awake()
     {
         // A missing key defaults to 1, so sound starts on; values other than 0 or 1 leave volume
-        // and sprite unchanged.
+        // and sprite unchanged. A manager made by _AudioManager has no button to update.
         switch (PlayerPrefs.GetInt("IsSoundOn", 1))
         {
             case 0:
                 AudioListener.volume = 0;
-                soundBtn.GetComponent<Image>().sprite = soundOFF;
+                if (soundBtn != null) soundBtn.GetComponent<Image>().sprite = soundOFF;
                 break;
             case 1:
                 AudioListener.volume = 1;
-                soundBtn.GetComponent<Image>().sprite = soundON;
+                if (soundBtn != null) soundBtn.GetComponent<Image>().sprite = soundON;
                 break;
         }
     }
@@ -56,8 +56,8 @@ public class AudioManager : MonoBehaviour {
 
     public void TurnSoundOnOff()
     {
-        // Muting goes through AudioListener.volume, so it also silences the AudioSources added per
-        // sound call.
+        // Muting goes through AudioListener.volume, so it also silences the AudioSource the sounds
+        // play on.
         switch (PlayerPrefs.GetInt("IsSoundOn", 1))
         {
             case 0:
@@ -75,9 +75,9 @@ public class AudioManager : MonoBehaviour {
 
     public void RightClickSound()
     {
-        // Each call adds another AudioSource to this GameObject; the clip must sit under a
-        // Resources/Audio folder, or Load gives null.
-        RightClickAudio = gameObject.AddComponent<AudioSource>();
+        // Every sound plays on the AudioSource that RequireComponent puts on this GameObject; the
+        // clip must sit under a Resources/Audio folder, or Load gives null.
+        RightClickAudio = GetComponent<AudioSource>();
         rightClickClip = Resources.Load("Audio/Beep8") as AudioClip;
         RightClickAudio.clip = rightClickClip;
         RightClickAudio.PlayOneShot(rightClickClip);
@@ -85,7 +85,7 @@ public class AudioManager : MonoBehaviour {
 
     public void WrongClickSound()
     {
-        WrongClickAudio = gameObject.AddComponent<AudioSource>();
+        WrongClickAudio = GetComponent<AudioSource>();
         wrongClickClip = Resources.Load("Audio/Shut_Down2") as AudioClip;
         WrongClickAudio.clip = wrongClickClip;
         WrongClickAudio.PlayOneShot(wrongClickClip);
@@ -93,7 +93,7 @@ public class AudioManager : MonoBehaviour {
 
     public void GameOverSound()
     {
-        GameOverSource = gameObject.AddComponent<AudioSource>();
+        GameOverSource = GetComponent<AudioSource>();
         gameOverClip = Resources.Load("Audio/Sparkle-sound-effect") as AudioClip;
         GameOverSource.clip = gameOverClip;
         GameOverSource.PlayOneShot(gameOverClip);
@@ -101,7 +101,7 @@ public class AudioManager : MonoBehaviour {
 
     public void BtnClick()
     {
-        BtnClickSource = gameObject.AddComponent<AudioSource>();
+        BtnClickSource = GetComponent<AudioSource>();
         btnClickClip = Resources.Load("Audio/ButtonClick") as AudioClip;
         BtnClickSource.clip = btnClickClip;
         BtnClickSource.PlayOneShot(btnClickClip);

@@ -73,14 +73,15 @@ public class HexGrid : MonoBehaviour {
 	public void GenerateBoard ()
 	{
 		clrSprite = Resources.Load<Sprite> ("Cell/White");
+		clrCode = 4;
 
-		arr = new int[2 * mapWidth + 1, 2 * mapHeight + 1];
-		storeCellArr = new int[2 * mapWidth + 1, 2 * mapHeight + 1];
-		int myCount = 0;
-		int count = 0;
 		// The board spans N rings around the centre, so row x holds 2N+1-|x| cells: with N = 7,
 		// row -7 has 8 cells and row 0 has 15.
 		int N = Mathf.Max (mapWidth, mapHeight);
+		arr = new int[2 * N + 1, 2 * N + 1];
+		storeCellArr = new int[2 * N + 1, 2 * N + 1];
+		int myCount = 0;
+		int count = 0;
 		for (int x = -N; x <= N; x++) {
 			count = 0;
 			int x1 = Mathf.Max (-N, -x - N);
@@ -204,8 +205,9 @@ public class HexGrid : MonoBehaviour {
 		intArr = new int[myCount, myCount];
 		myCount = 0;
 		int lstCount = 0;
-		// Row and column walking starts from -7, so the file is laid out as a board with N = 7.
-		int xUp = -7;
+		// Row and column walking starts from -N, so the file is laid out as this board.
+		int N = Mathf.Max (mapWidth, mapHeight);
+		int xUp = -N;
 
 		reader = new StreamReader ("Assets/Resources/TextFiles/" + folderName + "/" + no + ".txt");
 
@@ -214,11 +216,11 @@ public class HexGrid : MonoBehaviour {
 
 
 			if (xUp <= 0) {
-				// Matches the lower bound max(-N, -x-N) used when the board is built: row -3
-				// starts at y = -4, and rows with x > 0 start at -7.
-				yUp = -7 - xUp;
+				// Matches the lower bound max(-N, -x-N) used when the board is built: with N = 7,
+				// row -3 starts at y = -4, and rows with x > 0 start at -7.
+				yUp = -N - xUp;
 			} else {
-				yUp = -7;
+				yUp = -N;
 			}
 
 			int[] values = new int[myCount];

@@ -39,6 +39,12 @@ public class AroundTests : GameTest
         Run("click SoundBtn");
         Assert.Equal(1, AudioListener.volume);
         Assert.Equal(1, PlayerPrefs.GetInt("IsSoundOn"));
+
+        // With no manager set, the accessor makes one, keeps it, and it plays.
+        AudioManager made = AudioManager._AudioManager;
+        Assert.Same(made, AudioManager._AudioManager);
+        Run("wait 0.1");
+        Assert.Contains("sound ButtonClick", During(made.BtnClick));
     }
 
     [Fact]
@@ -73,7 +79,7 @@ public class AroundTests : GameTest
     public void InterstitialIsShownOnlyWhenLoadedAndANewOneFollowsEachClose()
     {
         AdManager ads = Find("GameController").GetComponent<AdManager>();
-        Assert.Equal("ad: interstitial shown\nad: interstitial loaded\nIntertial Ad\n", During(ads.ShowInterstialAd));
+        Assert.Equal("ad: interstitial shown\nad: interstitial destroyed\nad: interstitial loaded\nIntertial Ad\n", During(ads.ShowInterstialAd));
 
         ads.DestroyAd();
         Assert.DoesNotContain("shown", During(ads.ShowInterstialAd));

@@ -21,5 +21,13 @@ public class DesignTests : GameTest
         Assert.Equal("Black", ChildSprite("Cell 84"));
         Assert.Equal(0, Code("Cell 1"));
         Assert.Null(ChildSprite("Cell 1"));
+
+        // A board of another size is written and read back in its own layout.
+        HexGrid board = Find("Board").GetComponent<HexGrid>();
+        board.mapWidth = board.mapHeight = 8;
+        Run("tap RefreshBtn", "tap Red", "tap Cell 0", "write Design 2", "tap RefreshBtn", "read Design 2");
+        Assert.Equal(17, File.ReadAllLines("Assets/Resources/TextFiles/Design/2.txt").Length);
+        Assert.Equal(19, Code("Cell 0"));
+        Assert.Equal("Red", ChildSprite("Cell 0"));
     }
 }

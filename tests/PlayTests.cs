@@ -40,6 +40,7 @@ public class PlayTests : GameTest
         Assert.Equal(1, Find("Cell 84").transform.childCount);
         Assert.Equal("Black", ChildSprite("Cell 84"));
         Assert.Equal(1, Code("Cell 84"));
+        Assert.Single(Find("GameController").GetComponents<AudioSource>());
     }
 
     [Fact]
@@ -96,6 +97,10 @@ public class PlayTests : GameTest
         Assert.Equal(0, Find("Cell 0").transform.childCount);
         Assert.Equal(0, Code("Cell 84"));
         Assert.Equal(2, GameController.levelNo);
+        // The colour goes back to White, shown and recorded alike.
+        Run("tap Cell 1");
+        Assert.Equal("White", ChildSprite("Cell 1"));
+        Assert.Equal(4, Code("Cell 1"));
         Assert.Contains("sound Beep8", Run("tap Blue", "tap Cell 84"));
     }
 

@@ -31,5 +31,10 @@ public class StartTests : GameTest
         Assert.Null(Find("Cell 169"));
         // Pointy: the tile at x = 0, y = 1 sits half a width across and 1.5 radii up.
         Assert.Equal(1.5f, Find("Hex[0,1]").transform.localPosition.y);
+
+        // A narrower width bound builds the board of the larger bound.
+        Find("Board").GetComponent<HexGrid>().mapWidth = 6;
+        Run("tap RefreshBtn");
+        Assert.NotNull(Find("Cell 168"));
     }
 }

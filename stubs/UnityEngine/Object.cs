@@ -73,9 +73,16 @@ namespace UnityEngine
         public void SetActive(bool value) { activeSelf = value; }
 
         Component Add(Component c) { c.gameObject = this; components.Add(c); return c; }
-        public Component AddComponent(Type type) { return Add((Component)Activator.CreateInstance(type)); }
+        /// <summary>A component's RequireComponent types are added first, unless already there.</summary>
+        public Component AddComponent(Type type)
+        {
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (!components.Any(r.type.IsInstanceOfType)) AddComponent(r.type);
+            return Add((Component)Activator.CreateInstance(type));
+        }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         /// <summary>Only active objects are found.</summary>
         public static GameObject Find(string name)
@@ -208,6 +215,7 @@ namespace UnityEngine
 
     public class RequireComponent : Attribute
     {
-        public RequireComponent(Type type) { }
+        internal readonly Type type;
+        public RequireComponent(Type type) { this.type = type; }
     }
 }
