@@ -194,10 +194,9 @@ public class HexGrid : MonoBehaviour {
 		}
 		reader.Close ();
 
-		GameObject storeImg = clrImg;
 		clrImg.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Cell/CellBg");
 		clrImg.GetComponent<SpriteRenderer> ().sortingOrder = 2;
-		storeImg.transform.localScale = clrScale;
+		clrImg.transform.localScale = clrScale;
 
 		print (myCount + ".................." + count);
 		// Square array with one side per line. The longest row has 2N+1 values, the same as the
@@ -223,8 +222,7 @@ public class HexGrid : MonoBehaviour {
 				yUp = -N;
 			}
 
-			int[] values = new int[myCount];
-			values = line.Split (',').Select (int.Parse).ToArray ();
+			int[] values = line.Split (',').Select (int.Parse).ToArray ();
 			print (values.Length);
 
 
@@ -311,7 +309,7 @@ public class HexGrid : MonoBehaviour {
 					break;
 				}
 
-				GameObject newGroup = Instantiate (storeImg, final, Quaternion.identity) as GameObject;
+				GameObject newGroup = Instantiate (clrImg, final, Quaternion.identity);
 
 				// Level2 boards are turned 30 degrees, and each placed sprite gets the same turn
 				// so it lines up with its tile.
@@ -570,7 +568,7 @@ public class HexGrid : MonoBehaviour {
 
 					// The shown sprite is a copy, and the template object is destroyed once the
 					// copy is placed.
-					GameObject newGroup = Instantiate (cell, final, Quaternion.identity) as GameObject;
+					GameObject newGroup = Instantiate (cell, final, Quaternion.identity);
 
 					if (GameController.mainLevel == "Level1") {
 						newGroup.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
@@ -663,8 +661,7 @@ public class HexGrid : MonoBehaviour {
 			reader = new StreamReader(new MemoryStream(test.bytes));
 		}
 		while ((line = reader.ReadLine()) != null) {
-			int[] values = new int[myCount];
-			values = line.Split (',').Select (int.Parse).ToArray ();
+			int[] values = line.Split (',').Select (int.Parse).ToArray ();
 			for (int i = 0; i < values.Length; i++) {
 				intArr [myCount, i] = values [i];
 			}
@@ -794,7 +791,7 @@ public class HexGrid : MonoBehaviour {
 	Tile CreateHexGO (Vector3 postion, string name)
 	{
 		GameObject hexagon = new GameObject (name, typeof(Hexagon.Tile));
-		GameObject hexAssetSprite = Instantiate (hexPrefab, hexagon.transform) as GameObject;
+		Instantiate (hexPrefab, hexagon.transform);
 
 		if (GameController.mainLevel == "Level1") {
 			hexagon.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
@@ -807,10 +804,7 @@ public class HexGrid : MonoBehaviour {
 			
 		hexagon.transform.position = postion;
 		hexagon.transform.parent = transform;
-		Tile data = hexagon.GetComponent<Tile> ();
-
-
-		return data;
+		return hexagon.GetComponent<Tile> ();
 	}
 	void OnDrawGizmos ()
 	{
