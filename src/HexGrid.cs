@@ -84,9 +84,9 @@ public class HexGrid : MonoBehaviour {
 		int count = 0;
 		for (int x = -N; x <= N; x++) {
 			count = 0;
-			int x1 = Mathf.Max (-N, -x - N);
-			int x2 = Mathf.Min (N, -x + N);
-			for (int y = x1; y <= x2; y++) {
+			int y1 = Mathf.Max (-N, -x - N);
+			int y2 = Mathf.Min (N, -x + N);
+			for (int y = y1; y <= y2; y++) {
 				// Every entry starts at 0, the value an erased cell also gets, so a pattern cell
 				// stored as 0 matches a cell that was never painted.
 				storeCellArr [myCount, count] = 0;
@@ -145,7 +145,7 @@ public class HexGrid : MonoBehaviour {
 
 		int N = Mathf.Max (mapWidth, mapHeight);
 		StreamWriter writer = new StreamWriter ("Assets/Resources/TextFiles/" + folderName + "/" + no + ".txt", false);
-		string wirterStr = string.Empty;
+		string writerStr = string.Empty;
 
 		for (int x = -N; x <= N; x++) {
 			count = 0;
@@ -159,16 +159,16 @@ public class HexGrid : MonoBehaviour {
 
 				arr [myCount, count] = GameObject.Find (hexStr).transform.FindChild (cellStr).gameObject.GetComponent<Cell> ().selectedClrCode;
 				if (y == y2) {
-					wirterStr += arr [myCount, count].ToString () + string.Empty;
+					writerStr += arr [myCount, count].ToString () + string.Empty;
 				} else {
-					wirterStr += arr [myCount, count].ToString () + ",";
+					writerStr += arr [myCount, count].ToString () + ",";
 				}
 				listCount++;
 				count++;
 			}
 			myCount++;
-			writer.WriteLine (wirterStr);
-			wirterStr = string.Empty;
+			writer.WriteLine (writerStr);
+			writerStr = string.Empty;
 
 		}
 		writer.Close ();
@@ -203,7 +203,7 @@ public class HexGrid : MonoBehaviour {
 		// number of rows, so every row fits.
 		intArr = new int[myCount, myCount];
 		myCount = 0;
-		int lstCount = 0;
+		int listCount = 0;
 		// Row and column walking starts from -N, so the file is laid out as this board.
 		int N = Mathf.Max (mapWidth, mapHeight);
 		int xUp = -N;
@@ -227,7 +227,7 @@ public class HexGrid : MonoBehaviour {
 
 
 			for (int i = 0; i < values.Length; i++) {
-				Vector2 final = new Vector2 (GameObject.Find ("Hex[" + xUp.ToString () + "," + yUp.ToString () + "]").transform.FindChild ("Cell " + lstCount).gameObject.transform.position.x, GameObject.Find ("Hex[" + xUp.ToString () + "," + yUp.ToString () + "]").transform.FindChild ("Cell " + lstCount).gameObject.transform.position.y);
+				Vector2 final = new Vector2 (GameObject.Find ("Hex[" + xUp.ToString () + "," + yUp.ToString () + "]").transform.FindChild ("Cell " + listCount).gameObject.transform.position.x, GameObject.Find ("Hex[" + xUp.ToString () + "," + yUp.ToString () + "]").transform.FindChild ("Cell " + listCount).gameObject.transform.position.y);
 				intArr [myCount, i] = values [i];
 
 				// Code 0 and any code above 24 leave the sprite empty.
@@ -321,10 +321,10 @@ public class HexGrid : MonoBehaviour {
 					newGroup.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 30));
 
 				}
-				newGroup.transform.parent = GameObject.Find ("Hex[" + xUp.ToString () + "," + yUp.ToString () + "]").transform.FindChild ("Cell " + lstCount).gameObject.transform;
-				GameObject.Find ("Hex[" + xUp.ToString () + "," + yUp.ToString () + "]").transform.FindChild ("Cell " + lstCount).GetComponent<Cell> ().selectedClrCode = intArr [myCount, i];
+				newGroup.transform.parent = GameObject.Find ("Hex[" + xUp.ToString () + "," + yUp.ToString () + "]").transform.FindChild ("Cell " + listCount).gameObject.transform;
+				GameObject.Find ("Hex[" + xUp.ToString () + "," + yUp.ToString () + "]").transform.FindChild ("Cell " + listCount).GetComponent<Cell> ().selectedClrCode = intArr [myCount, i];
 				newGroup.name = "Cell [" + xUp + "," + yUp + "]";
-				lstCount++;
+				listCount++;
 				yUp++;
 			}
 			xUp++;
@@ -606,18 +606,18 @@ public class HexGrid : MonoBehaviour {
 
 		for (int x = -N; x <= N; x++)
 		{
-			listCount = 0;
+			count = 0;
 			int y1 = Mathf.Max(-N, -x - N);
 			int y2 = Mathf.Min(N, -x + N);
 			for (int y = y1; y <= y2; y++)
 			{
 				string hexStr = "Hex[" + x.ToString() + "," + y.ToString() + "]";
-				// count runs across all rows, like ct in GenHexShape, while listCount restarts on
+				// listCount runs across all rows, like ct in GenHexShape, while count restarts on
 				// each row.
-				string cellStr = "Cell " + count.ToString();
+				string cellStr = "Cell " + listCount.ToString();
 				if (s == cellStr) {
-					storeCellArr [myCount, listCount] = GameObject.Find (hexStr).transform.FindChild(cellStr).gameObject.GetComponent<Cell>().selectedClrCode;
-					CheckWrongCellEntries (myCount, listCount);
+					storeCellArr [myCount, count] = GameObject.Find (hexStr).transform.FindChild(cellStr).gameObject.GetComponent<Cell>().selectedClrCode;
+					CheckWrongCellEntries (myCount, count);
 				}
 				listCount++;
 				count++;
@@ -643,11 +643,11 @@ public class HexGrid : MonoBehaviour {
 		int myCount = 0;
 		int count = 0;
 		string line;
-		TextAsset test = Resources.Load<TextAsset>("TextFiles/" + GameController.mainLevel + "/" + no);
+		TextAsset textAsset = Resources.Load<TextAsset>("TextFiles/" + GameController.mainLevel + "/" + no);
 		StreamReader reader = null;
-		if (test != null)
+		if (textAsset != null)
 		{
-			reader = new StreamReader(new MemoryStream(test.bytes));
+			reader = new StreamReader(new MemoryStream(textAsset.bytes));
 		}
 		while ((line = reader.ReadLine()) != null) {
 			count = line.Split (',').Length;
@@ -656,9 +656,9 @@ public class HexGrid : MonoBehaviour {
 		reader.Close ();
 		intArr = new int[myCount,myCount];
 		myCount = 0;
-		if (test != null)
+		if (textAsset != null)
 		{
-			reader = new StreamReader(new MemoryStream(test.bytes));
+			reader = new StreamReader(new MemoryStream(textAsset.bytes));
 		}
 		while ((line = reader.ReadLine()) != null) {
 			int[] values = line.Split (',').Select (int.Parse).ToArray ();
@@ -681,9 +681,9 @@ public class HexGrid : MonoBehaviour {
 		int N = Mathf.Max (mapWidth, mapHeight);
 		for (int x = -N; x <= N; x++) {
 			count = 0;
-			int x1 = Mathf.Max (-N, -x - N);
-			int x2 = Mathf.Min (N, -x + N);
-			for (int y = x1; y <= x2; y++) {
+			int y1 = Mathf.Max (-N, -x - N);
+			int y2 = Mathf.Min (N, -x + N);
+			for (int y = y1; y <= y2; y++) {
 				if (intArr[myCount,count] != storeCellArr[myCount,count] )
 				{
 					isGameOver = false;
@@ -788,7 +788,7 @@ public class HexGrid : MonoBehaviour {
 	/// Makes a named tile object with the hex sprite as its child, turned for Level2 and placed
 	/// under this board.
 	/// </summary>
-	Tile CreateHexGO (Vector3 postion, string name)
+	Tile CreateHexGO (Vector3 position, string name)
 	{
 		GameObject hexagon = new GameObject (name, typeof(Hexagon.Tile));
 		Instantiate (hexPrefab, hexagon.transform);
@@ -802,7 +802,7 @@ public class HexGrid : MonoBehaviour {
 
 		}
 			
-		hexagon.transform.position = postion;
+		hexagon.transform.position = position;
 		hexagon.transform.parent = transform;
 		return hexagon.GetComponent<Tile> ();
 	}
