@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
 public class GameController : MonoBehaviour {
@@ -16,7 +15,6 @@ public class GameController : MonoBehaviour {
     Transform gridObj;
     AdManager adManagerObj;
     public static int adPlayCount;
-    private static Dictionary<string, int> av;
 
 
     void Start()
